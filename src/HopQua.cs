@@ -1,0 +1,20 @@
+using UnityEngine;
+
+/// <summary>
+/// Tapping the gift shows bar and removes the gift for good.
+/// </summary>
+public class HopQua : MonoBehaviour {
+	// Giữ đúng hình nơ	Game	3/4
+	public GameObject bar;
+	void Start () {
+		
+	}
+	
+	void Update () {
+		
+	}
+	void OnMouseDown(){
+		bar.SetActive(true);
+		Destroy(gameObject);
+	}
+}

@@ -1,0 +1,29 @@
+using UnityEngine;
+
+/// <summary>
+/// Each frame, places the object exactly 0.02 local units from its starting position, in the
+/// direction of the pointer.
+/// </summary>
+public class MoveMat : MonoBehaviour {
+
+    private Vector3 center; 
+
+    // Use this for initialization
+    void Start()
+    {
+        this.center = transform.localPosition;
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        Vector3 mouseWorldPos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+        // Z is flattened so only the on-screen direction counts toward the offset.
+        mouseWorldPos.z = 0f;
+        Vector3 direction = mouseWorldPos - center;
+        direction /= direction.magnitude;
+        direction *= 0.02f;
+        transform.localPosition = center + direction;
+    }
+
+}
