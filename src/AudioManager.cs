@@ -47,7 +47,7 @@ public class AudioManager : MonoBehaviour
     /// All effect calls share effectSource, so a new clip cuts off the current one. With loop true,
     /// the clip starts only if the source is idle; it is never set to loop.
     /// </summary>
-    public void PlaySingle(AudioClip clip, bool loop)
+    public void PlaySingle(AudioClip clip, bool loop = false)
     {
         if (loop)
         {

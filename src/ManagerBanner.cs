@@ -21,6 +21,10 @@ public class ManagerBanner : MonoBehaviour
         {
             GameManager.ShowBanner();
         }
+        if (ShowInterStitial)
+        {
+            GameManager.ShowInterStitial();
+        }
 
         // Clears the static dem counters whenever a scene with this component starts, so counts do
         // not carry across scenes.
