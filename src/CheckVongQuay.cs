@@ -51,9 +51,9 @@ public class CheckVongQuay : MonoBehaviour {
 		// exactly.
 		iTween.MoveTo (item,iTween.Hash ("position",new Vector3 (Random.Range (-2f,-1.3f), -0.862f), "time",1, "easetype", iTween.EaseType.linear));
 		yield return new WaitForSeconds (1);
-		// dem starts at 0 and rises only while below 3, so the hand prompt shows three times and
-		// the next prize finishes the job.
-		if (dem < 3) {
+		// dem starts at 0 and rises only while below 4, so the hand prompt shows four times and
+		// the fifth prize finishes the job.
+		if (dem < 4) {
 			banTayChiVongQuay.SetActive (true);
 			dem++;
 		} else {
