@@ -21,10 +21,10 @@ public class KhanLau3 : MonoBehaviour
         
     }
     /// <summary>
-    /// The trigger fires only on entry, so each wipe removes just 0.005 alpha; the cloth has to
-    /// pass over a stain many times to clear it.
+    /// Fades the stain by 0.005 alpha per physics step while the cloth stays on it, so a stain at
+    /// full alpha clears in about 200 steps.
     /// </summary>
-    private void OnTriggerEnter2D(Collider2D col)
+    private void OnTriggerStay2D(Collider2D col)
     {
         if (col.gameObject.tag=="VetBan")
         {
