@@ -182,7 +182,6 @@ namespace UnityEngine
         }
         public static bool GetMouseButton(int button) { return button == 0 && World.buttonNow; }
         public static bool GetMouseButtonDown(int button) { return button == 0 && World.buttonNow && !World.buttonBefore; }
-        public static bool GetMouseButtonUp(int button) { return button == 0 && !World.buttonNow && World.buttonBefore; }
     }
 
     public static class Debug
@@ -205,8 +204,7 @@ namespace UnityEngine
     public static class PlayerPrefs
     {
         internal static Dictionary<string, object> values = new Dictionary<string, object>();
-        public static int GetInt(string key) { return GetInt(key, 0); }
-        public static int GetInt(string key, int defaultValue) { return values.TryGetValue(key, out object v) ? (int)v : defaultValue; }
+        public static int GetInt(string key) { return values.TryGetValue(key, out object v) ? (int)v : 0; }
         public static void SetInt(string key, int value) { values[key] = value; }
     }
 }

@@ -54,10 +54,6 @@ namespace UnityEngine
             if (original is Component comp) return copy.GetComponent(comp.GetType());
             return copy;
         }
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-        {
-            return (T)Instantiate((Object)original, position, rotation);
-        }
         internal Object ShallowCopy() { return (Object)MemberwiseClone(); }
     }
 
@@ -68,9 +64,7 @@ namespace UnityEngine
         internal bool keepOnLoad;
         internal bool isPrefab;
         public string tag = "Untagged";
-        public int layer;
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name)
         {
             this.name = name;
@@ -93,7 +87,7 @@ namespace UnityEngine
         {
             if (activeSelfValue == value) return;
             activeSelfValue = value;
-            if (!value) World.StopCoroutinesUnder(this);
+            if (!value) World.StopInactiveCoroutines();
         }
 
         public T AddComponent<T>() where T : Component, new() { return (T)AddComponent(typeof(T)); }
@@ -132,15 +126,12 @@ namespace UnityEngine
         public Transform transform { get { return gameObject.transform; } }
         public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
-        public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
         public void SendMessage(string methodName) { gameObject.SendMessage(methodName); }
-        public void SendMessage(string methodName, object value) { gameObject.SendMessage(methodName, value); }
     }
 
     public class Behaviour : Component
     {
         public bool enabled = true;
-        public bool isActiveAndEnabled { get { return enabled && gameObject.activeInHierarchy; } }
     }
 
     public class MonoBehaviour : Behaviour
@@ -164,16 +155,12 @@ namespace UnityEngine
             World.Advance(co);
             return co;
         }
-        public Coroutine StartCoroutine(string methodName) { return StartCoroutine((IEnumerator)Call(methodName, null)); }
-        public void StopAllCoroutines() { foreach (Coroutine co in World.coroutines) if (co.owner == this) co.done = true; }
 
         public void Invoke(string methodName, float time) { InvokeRepeating(methodName, time, -1); }
         public void InvokeRepeating(string methodName, float time, float repeatRate)
         {
             World.invokes.Add(new World.Invocation { owner = this, method = methodName, due = World.time + time, rate = repeatRate });
         }
-        public void CancelInvoke() { World.invokes.RemoveAll(i => i.owner == this); }
-        public void CancelInvoke(string methodName) { World.invokes.RemoveAll(i => i.owner == this && i.method == methodName); }
 
         public static void print(object message) { Debug.Log(message); }
     }
@@ -192,7 +179,6 @@ namespace UnityEngine
         internal IEnumerator routine;
         internal double resumeAt;
         internal int resumeFrame;
-        internal Coroutine waitingFor;
         internal bool done;
     }
 
@@ -201,7 +187,4 @@ namespace UnityEngine
 
     [AttributeUsage(AttributeTargets.Field)]
     public class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
-
-    [AttributeUsage(AttributeTargets.Field)]
-    public class SerializeField : Attribute { }
 }

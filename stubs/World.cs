@@ -140,7 +140,7 @@ namespace UnityEngine
             {
                 if (co.done) continue;
                 if (co.owner.destroyed || !co.owner.gameObject.activeInHierarchy) { co.done = true; continue; }
-                bool due = co.waitingFor != null ? co.waitingFor.done : frame > co.resumeFrame && time >= co.resumeAt - 1e-6;
+                bool due = frame > co.resumeFrame && time >= co.resumeAt - 1e-6;
                 if (due) Advance(co);
             }
             coroutines.RemoveAll(c => c.done);
@@ -162,15 +162,13 @@ namespace UnityEngine
 
         internal static void Advance(Coroutine co)
         {
-            co.waitingFor = null;
             if (!co.routine.MoveNext()) { co.done = true; return; }
             co.resumeFrame = frame;
             co.resumeAt = 0;
             if (co.routine.Current is WaitForSeconds w) co.resumeAt = time + w.seconds;
-            else if (co.routine.Current is Coroutine c) co.waitingFor = c;
         }
 
-        internal static void StopCoroutinesUnder(GameObject go)
+        internal static void StopInactiveCoroutines()
         {
             foreach (Coroutine co in coroutines)
                 if (!co.owner.gameObject.activeInHierarchy) co.done = true;
@@ -267,7 +265,6 @@ namespace UnityEngine
         {
             var copy = new GameObject(parent == null ? original.name + "(Clone)" : original.name);
             copy.tag = original.tag;
-            copy.layer = original.layer;
             copy.activeSelfValue = original.activeSelfValue;
             if (parent != null) copy.transform.SetParent(parent, false);
             Transform t = original.transform;

@@ -71,7 +71,7 @@ public class MotionTests
         string heard = "";
         for (int i = 0; i < 20; i++)
         {
-            Renderer copy = Object.Instantiate(fx, Vector3.zero, Quaternion.identity).GetComponent<Renderer>();
+            Renderer copy = ((GameObject)Object.Instantiate(fx, Vector3.zero, Quaternion.identity)).GetComponent<Renderer>();
             Step();
             Equal(7, copy.sortingOrder);
             heard += AudioManager.audioManager.effectSource.clip.name;
