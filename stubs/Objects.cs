@@ -110,6 +110,7 @@ namespace UnityEngine
         public void SendMessage(string methodName) { SendMessage(methodName, null); }
         public void SendMessage(string methodName, object value)
         {
+            if (!activeInHierarchy) return;
             foreach (MonoBehaviour b in components.OfType<MonoBehaviour>().ToArray())
                 b.Call(methodName, value);
         }

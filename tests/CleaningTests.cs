@@ -79,7 +79,9 @@ public class CleaningTests
             Assert.Equal(1, Alpha(spots[i + 1]));
         }
         EngineHost.Run(1.1f);
+        Play.Release();
         Assert.True(done.activeSelf);
+        Assert.Equal(kind == 3 || kind == 5, hints[count - 1].activeSelf);
         Assert.False(tool != null && tool.activeSelf);
         Assert.Equal(kind > 1, bar != null && bar.activeSelf);
         Assert.Equal(1, Alpha(other));
