@@ -16,6 +16,7 @@ public class Dragable3 : MonoBehaviour
     public AudioClip audioClip;
     public AudioClip audioClip1;
     private float distance = 10;
+    private bool isMovingBack;
     // Start is called before the first frame update
     void Start()
     {
@@ -37,7 +38,8 @@ public class Dragable3 : MonoBehaviour
 
     private void OnMouseDown()
     {
-        if (check2)
+        // A press during the return tween would take a mid-flight point as posStart.
+        if (check2 && !isMovingBack)
         {
             if (audioClip != null)
             {
@@ -72,6 +74,7 @@ public class Dragable3 : MonoBehaviour
                 AudioManager.audioManager.PlaySingle(audioClip1, false);
             }
             check = false;
+            isMovingBack = true;
             iTween.MoveTo(transform.gameObject, iTween.Hash(
            "position", posStart,
            "time", 0.5f,
@@ -83,6 +86,7 @@ public class Dragable3 : MonoBehaviour
     IEnumerator DelayTime()
     {
         yield return new WaitForSeconds(0.5f);
+        isMovingBack = false;
         // currentBanTay returns only once the 0.5 s tween back has finished.
         if (currentBanTay != null)
         {

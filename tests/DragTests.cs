@@ -137,6 +137,10 @@ public class DragTests
         Step();
         True(current.activeSelf);
         Equal(Home, g.transform.position);
+        Drag(-2, 0, 2, 1); Run(0.2f);
+        Tap(g.transform.position.x, g.transform.position.y);
+        Run(1);
+        Equal(Home, g.transform.position);
 
         Press(-2, 0); DragTo(3, -1);
         d.check2 = false;
