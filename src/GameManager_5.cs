@@ -58,7 +58,7 @@ public class GameManager_5 : MonoBehaviour
         AudioManager.audioManager.PlaySingle(audioClip2);
         // Both characters leave at the same moment. The bar is shown only after they are off the
         // stage.
-        iTween.MoveTo(nvMe, iTween.Hash("position", new Vector3(0, nvMe.transform.position.y), "time", 0.5f, "easetype", iTween.EaseType.linear));
+        iTween.MoveTo(nvMe, iTween.Hash("position", new Vector3(6, nvMe.transform.position.y), "time", 0.5f, "easetype", iTween.EaseType.linear));
         iTween.MoveTo(nvNhanVien, iTween.Hash("position", new Vector3(-6, nvNhanVien.transform.position.y), "time", 0.5f, "easetype", iTween.EaseType.linear));
         yield return new WaitForSeconds(0.5f);
         // The bar is hidden until here, so the player cannot pick an item during the dialogue.

@@ -82,7 +82,7 @@ public class IntroTests
         At(3.8f, (me, "dung"));
         At(4.3f, (nv, "noichuyen"), c[1]);
         At(8.1f, (nv, "dung1"));
-        Shows(9.1f, next, (me, 0f), (nv, -6f), c[2]);
+        Shows(9.1f, next, (me, 6f), (nv, -6f), c[2]);
 
         Again();
         var eight = host.AddComponent<GameManager8>();
