@@ -29,9 +29,8 @@ public class ManagerClickItem : MonoBehaviour {
 		for(int i = 0; i < listNo.Length; i++){
 			if(id == i){
 				listNo[i].SetActive(true);
-				// Assigning the clone back to effect means the next click clones that clone, and
-				// none of the clones are destroyed.
-				effect = Instantiate(effect, listNo[i].transform.position, Quaternion.identity) as GameObject;
+				GameObject effectClone = Instantiate(effect, listNo[i].transform.position, Quaternion.identity) as GameObject;
+				Destroy(effectClone, 5f);
 			}else{
 				listNo[i].SetActive(false);
 			}
@@ -42,7 +41,8 @@ public class ManagerClickItem : MonoBehaviour {
 		for(int i = 0; i < listDayBuoc.Length; i++){
 			if(id == i){
 				listDayBuoc[i].SetActive(true);
-				effect = Instantiate(effect, listDayBuoc[i].transform.position, Quaternion.identity) as GameObject;
+				GameObject effectClone = Instantiate(effect, listDayBuoc[i].transform.position, Quaternion.identity) as GameObject;
+				Destroy(effectClone, 5f);
 			}else{
 				listDayBuoc[i].SetActive(false);
 			}
@@ -53,7 +53,8 @@ public class ManagerClickItem : MonoBehaviour {
 		for(int i = 0; i < listNapTren.Length; i++){
 			if(id == i){
 				listNapTren[i].SetActive(true);
-				effect = Instantiate(effect, listNapTren[i].transform.position, Quaternion.identity) as GameObject;
+				GameObject effectClone = Instantiate(effect, listNapTren[i].transform.position, Quaternion.identity) as GameObject;
+				Destroy(effectClone, 5f);
 			}else{
 				listNapTren[i].SetActive(false);
 			}
@@ -64,7 +65,8 @@ public class ManagerClickItem : MonoBehaviour {
 		for(int i = 0; i < listNapDuoi.Length; i++){
 			if(id == i){
 				listNapDuoi[i].SetActive(true);
-				effect = Instantiate(effect, listNapDuoi[i].transform.position, Quaternion.identity) as GameObject;
+				GameObject effectClone = Instantiate(effect, listNapDuoi[i].transform.position, Quaternion.identity) as GameObject;
+				Destroy(effectClone, 5f);
 			}else{
 				listNapDuoi[i].SetActive(false);
 			}

@@ -36,6 +36,8 @@ public class PickerTests
         item.OnClickNo(3);
         Equal("000", Shown(item.listNo));
         Equal(4, Fx());
+        Run(5.02f);
+        Equal(0, Fx());
 
         var ui = Obj("UI").AddComponent<ManagerClickUI>();
         ui.bar = Hidden("Bar"); ui.barItem = Obj("BarItem");
