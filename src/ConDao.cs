@@ -23,10 +23,10 @@ public class ConDao : MonoBehaviour {
 		
 	}
 	/// <summary>
-	/// Nothing blocks repeat taps, so each tap starts another full sequence.
+	/// The first tap turns the collider off, so a repeat tap starts no second sequence.
 	/// </summary>
 	void OnMouseDown(){
-
+		GetComponent<CircleCollider2D>().enabled = false;
 		StartCoroutine(DelayTime());
 	}
 	IEnumerator DelayTime(){
@@ -75,7 +75,7 @@ public class ConDao : MonoBehaviour {
             GetComponent<Animator>().enabled = false;
 			duaChuaBo.SetActive(false);
 			duaBoRoi.SetActive(true);
-			// Hiding the sprite leaves the knife's collider and script in place.
+			// Hiding the sprite leaves the knife's script in place.
 			GetComponent<SpriteRenderer>().enabled = false;
 			
 			yield return new WaitForSeconds(1f);

@@ -134,5 +134,8 @@ public class FoodBarTests
         Assert.True(Effects() == 1 && On(dao.duaBoRoi) && !On(dao.duaChuaBo) && !sprite.enabled);
         EngineHost.Run(2);
         Assert.True(On(dao.miengDua) && !On(bar) && lid.transform.localScale == Vector3.zero);
+        Play.Tap(1.1f, 1.21f);
+        EngineHost.Run(1);
+        Assert.Equal(new Vector3(0.1f, 0.21f), knife.transform.localPosition);
     }
 }
