@@ -198,10 +198,9 @@ public class DrawnFinal : MonoBehaviour {
 			int pixelPositionY = (int)(mouse.y* 100) + (eraseTex.height / 2- (int) R / 2);
 
 
-			// Clamping keeps the stamp from running past the right or top edge; there is no clamp
-			// at the left or bottom.
-			int width = Mathf.Clamp (muc.width, 0, eraseTex.width - pixelPositionX);
-			int height = Mathf.Clamp (muc.height, 0, eraseTex.height - pixelPositionY);
+			// Clamping keeps the stamp, centred on the pointer, inside the texture on every side.
+			int width = Mathf.Clamp (muc.width, 0, Mathf.Max (0, Mathf.Min (eraseTex.width - pixelPositionX, 2 * pixelPositionX)));
+			int height = Mathf.Clamp (muc.height, 0, Mathf.Max (0, Mathf.Min (eraseTex.height - pixelPositionY, 2 * pixelPositionY)));
 
 			Debug.Log(width + "," + height);
 			

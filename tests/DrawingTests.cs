@@ -91,6 +91,7 @@ public class DrawingTests
         Press(0, 0);
         Equal(Color.black, Px(d, 18, 18));
         Equal(Red, Px(d, 18, 10));
+        DragTo(0.3f, 0, 1);
         d.mode = M.SEVEL;
         Run(0.06f);
         NotEqual(Blue, d.myColor);
