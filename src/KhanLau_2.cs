@@ -35,6 +35,7 @@ public class KhanLau_2 : MonoBehaviour
                 GameObject effectClone = Instantiate(effect, col.gameObject.transform.position, Quaternion.identity) as GameObject;
                 Destroy(effectClone, 5);
                 col.gameObject.transform.GetChild(0).gameObject.SetActive(false);
+                Destroy(col.gameObject);
                 // A single stain finishes this step: dragging stops and the bar is swapped for the
                 // next action.
                 drag1.check2 = false;
