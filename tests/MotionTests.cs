@@ -82,10 +82,12 @@ public class MotionTests
     [Fact]
     public void EyesFollowThePointerAndAHeldItemDrawsAbove()
     {
-        GameObject eye = Obj("Eye", 1, 1);
+        GameObject eye = Obj("Eye", 3, 1, Obj("Face", 2, 0));
         eye.AddComponent<MoveMat>();
-        Pointer(1, 4, false); Step();
-        Equal(new Vector3(1, 1.02f), eye.transform.position);
+        Pointer(3, 4, false); Step();
+        Equal(new Vector3(3, 1.02f), eye.transform.position);
+        Pointer(3, 1, false); Step();
+        Equal(new Vector3(3, 1), eye.transform.position);
 
         SpriteRenderer food = Obj("Food", 3, -3, null, 0.5f).AddComponent<SpriteRenderer>();
         food.gameObject.AddComponent<DoAn>();
