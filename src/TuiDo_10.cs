@@ -38,6 +38,8 @@ public class TuiDo_10 : MonoBehaviour
     {
         if (col.gameObject.tag == "ThungRac")
         {
+            // Disabling the collider stops a second trigger when the item drops back into the bin.
+            transform.GetComponent<CircleCollider2D>().enabled = false;
             GameObject effectClone = Instantiate(effect, col.gameObject.transform.position, Quaternion.identity) as GameObject;
             Destroy(effectClone, 5);
             StartCoroutine(DelayTime());

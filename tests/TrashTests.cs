@@ -174,7 +174,8 @@ public class TrashTests
     public void TuiDoSwapsGroupsAtSixAndFinishesAtTwelve()
     {
         TuiDo_10.dem = 7;
-        GameObject g1 = Obj("Group1"), g2 = Hidden("Group2"), bar = Obj("Bar", 0, -4), next = Hidden("Next");
+        GameObject g1 = Obj("Group1", 1.91f, -2.96f), g2 = Obj("Group2", 1.91f, -2.96f), bar = Obj("Bar", 0, -4), next = Hidden("Next");
+        g2.SetActive(false);
         CircleCollider2D me = Obj("Me", -6, -4, null, 0.5f).GetComponent<CircleCollider2D>();
         me.enabled = false;
         var items = new GameObject[12];
@@ -182,6 +183,7 @@ public class TrashTests
         {
             TuiDo_10 t = (items[i] = Trash(i % 6 - 5, i < 6 ? g1 : g2)).AddComponent<TuiDo_10>();
             t.type = i < 6 ? TuiDo_10.Type.group1 : TuiDo_10.Type.group2;
+            t.GetComponent<Dragable2>().type = Dragable2.Type.Scale;
             t.effect = effect; t.group1 = g1; t.group2 = g2; t.bar = bar; t.actionNext = next; t.me = me.gameObject;
         }
         Step();
