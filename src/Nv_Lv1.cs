@@ -34,8 +34,8 @@ public class Nv_Lv1 : MonoBehaviour
         gameObject.GetComponent<SkeletonAnimation>().AnimationName = "stand";
         yield return new WaitForSeconds(0.5f);
         AudioManager.audioManager.PlayMusic(audioClip2);
-        // Keeps the current world y, but with isLocal it is used as a local position.
-        iTween.MoveTo(gameObject, iTween.Hash("position", new Vector3(-8f, transform.position.y), "time", 0.5f, "easetype", iTween.EaseType.linear, "isLocal", true));
+        // Keeps the current local y, as isLocal takes the position in the parent's space.
+        iTween.MoveTo(gameObject, iTween.Hash("position", new Vector3(-8f, transform.localPosition.y), "time", 0.5f, "easetype", iTween.EaseType.linear, "isLocal", true));
         yield return new WaitForSeconds(0.5f);
         actionNext.SetActive(true);
     }

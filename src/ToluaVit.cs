@@ -26,10 +26,13 @@ public class ToluaVit : MonoBehaviour {
 		END
 	};
 	/// <summary>
-	/// Each click starts a new coroutine and nothing stops a second one, so clicking again mid-run
-	/// overlaps two sequences on the same object.
+	/// A click starts a sequence only while the first child (the tap hint) is shown; each sequence
+	/// hides it, and BanhRang shows it again for END.
 	/// </summary>
 	void OnMouseDown(){
+		if (!transform.GetChild (0).gameObject.activeSelf) {
+			return;
+		}
 		if (type == Type.NORMAL) {
 			StartCoroutine (DelayTime ());
 		} else if (type == Type.END) {
