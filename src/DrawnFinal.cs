@@ -543,9 +543,12 @@ public class DrawnFinal : MonoBehaviour {
     private static Vector2 NearestPointStrict(Vector2 lineStart, Vector2 lineEnd, Vector2 point)
     {
         Vector2 fullDirection = lineEnd - lineStart;
+        // When from equals to, the segment is a single point; normalising it would give NaN.
+        if (lineEnd == lineStart)
+        {
+            return lineStart;
+        }
         Vector2 lineDirection = Normalize (fullDirection);
-        // When from equals to, the direction is zero, normalising gives NaN, and the squared
-        // distance is NaN, which is not over r2Edge, so the pixel is painted.
         float closestPoint = Vector2.Dot (point - lineStart, lineDirection) / Vector2.Dot (lineDirection, lineDirection);
         return lineStart + (Mathf.Clamp (closestPoint, 0.0f, fullDirection.magnitude) * lineDirection);
     }
