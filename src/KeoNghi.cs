@@ -12,8 +12,7 @@ public class KeoNghi : MonoBehaviour {
 	public Transform pointNgoai;
 	public GameObject[] listDoVatNghi;
 	/// <summary>
-	/// Static, so it counts across all pieces and is never reset here; it keeps its value into a
-	/// reloaded scene.
+	/// Static, so it counts across all pieces; ManagerBanner resets it when a scene starts.
 	/// </summary>
 	public static int dem;
 	public GameObject hopQua;

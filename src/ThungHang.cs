@@ -7,8 +7,8 @@ public class ThungHang : MonoBehaviour
 {
     public GameObject effect;
     /// <summary>
-    /// The counter is static, so it is shared by all boxes and is not reset when the scene reloads.
-    /// The next step appears only when the count reaches exactly 6.
+    /// The counter is static, so it is shared by all boxes; ManagerBanner resets it when a scene
+    /// starts. The next step appears only when the count reaches exactly 6.
     /// </summary>
     public static int dem=0;
     public GameObject actionNext;

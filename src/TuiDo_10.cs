@@ -12,8 +12,8 @@ public class TuiDo_10 : MonoBehaviour
     public GameObject actionNext;
     public GameObject me;
     /// <summary>
-    /// The counter is static and shared by every piece of rubbish, and nothing here resets it, so
-    /// reloading the scene carries the old count over.
+    /// The counter is static and shared by every piece of rubbish; ManagerBanner resets it when a
+    /// scene starts.
     /// </summary>
     public static int dem = 0;
     public enum Type
