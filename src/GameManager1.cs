@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Collections;
 using UnityEngine;
+using Spine.Unity;
 
 public class GameManager1 : MonoBehaviour
 {

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using Spine.Unity;
 
 /// <summary>
 /// Intro scene: two characters slide in, speak in turn, slide off, then banTayNext is shown.

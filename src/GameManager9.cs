@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using Spine.Unity;
 
 public class GameManager9 : MonoBehaviour {
 	public GameObject nvNhanVien;

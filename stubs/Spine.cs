@@ -1,6 +1,5 @@
 // Plain stand-in for the Spine runtime's SkeletonAnimation (a renderer that can't be had here): a
-// component that only keeps the name of the animation it is asked to play. The global
-// SkeletonAnimation lets scripts with and without `using Spine.Unity;` name the same type.
+// component that only keeps the name of the animation it is asked to play.
 using UnityEngine;
 
 namespace Spine.Unity
@@ -10,5 +9,3 @@ namespace Spine.Unity
         public string AnimationName { get; set; }
     }
 }
-
-public class SkeletonAnimation : Spine.Unity.SkeletonAnimation { }

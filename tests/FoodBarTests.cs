@@ -1,4 +1,5 @@
 using UnityEngine;
+using Spine.Unity;
 using Xunit;
 
 /// <summary>J16: the food bar, FunctionManager's scene events and the coconut knife.</summary>

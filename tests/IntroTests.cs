@@ -1,4 +1,5 @@
 using UnityEngine;
+using Spine.Unity;
 using Xunit;
 
 /// <summary>J15: the talking intros, timed from their Start, and the popup's skip button.</summary>

@@ -1,5 +1,6 @@
 using System.Linq;
 using UnityEngine;
+using Spine.Unity;
 using Xunit;
 
 /// <summary>J9: pieces dropped on their tagged slots, and the counted steps they finish.</summary>
