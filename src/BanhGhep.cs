@@ -6,7 +6,7 @@ using System.Collections;
 /// actionNext after 0.5 s.
 /// </summary>
 public class BanhGhep : MonoBehaviour {
-	// Lắp ghép bánh pizza	Game	3/5
+	// Lắp ghép bánh pizza
 	public GameObject actionNext;
 	private GameManager_5 gameManager_5;
 	void Start () {

@@ -6,7 +6,7 @@ using System.Collections;
 /// the finished burger.
 /// </summary>
 public class BanhHamberger : MonoBehaviour {
-	// Lắp ghép bánh Hamberger	Game	4/5
+	// Lắp ghép bánh Hamberger
 	public GameObject actionNext;
 	private GameManager_5 gameManager_5;
 

@@ -6,7 +6,7 @@ using System.Collections;
 /// next step.
 /// </summary>
 public class Banh_5 : MonoBehaviour {
-	//	Thao tác bánh vào môi	Game	2/5
+	// Thao tác bánh vào môi
 	public GameObject effect;
 	public GameObject actionNext;
 	public AudioClip audioClip;

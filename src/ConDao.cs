@@ -6,7 +6,7 @@ using System.Collections;
 /// the opened coconut.
 /// </summary>
 public class ConDao : MonoBehaviour {
-	// Giúp cô dao mở dừa	Game	1/5
+	// Giúp cô dao mở dừa
 
 	public GameObject duaChuaBo;
 	public GameObject duaBoRoi;

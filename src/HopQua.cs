@@ -4,7 +4,7 @@ using UnityEngine;
 /// Tapping the gift shows bar and removes the gift for good.
 /// </summary>
 public class HopQua : MonoBehaviour {
-	// Giữ đúng hình nơ	Game	3/4
+	// Giữ đúng hình nơ
 	public GameObject bar;
 	void Start () {
 		

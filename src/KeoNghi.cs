@@ -6,7 +6,7 @@ using System.Collections;
 /// four landings open actionNext.
 /// </summary>
 public class KeoNghi : MonoBehaviour {
-	// Giữ đúng hình nơ	Game	1/4
+	// Giữ đúng hình nơ
 	public Transform point0;
 	public Transform point1;
 	public Transform pointNgoai;

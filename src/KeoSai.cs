@@ -6,7 +6,7 @@ using System.Collections;
 /// s are switched on.
 /// </summary>
 public class KeoSai : MonoBehaviour {
-	// Click vào các kéo sai	Game	2/4
+	// Click vào các kéo sai
 		public GameObject effect;
 		public GameObject actionNext;
 		/// <summary>

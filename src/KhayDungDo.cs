@@ -6,7 +6,7 @@ using System.Collections;
 /// tray and brings on the next customer, and the ninth opens boxFinish.
 /// </summary>
 public class KhayDungDo : MonoBehaviour {
-	// Sắp sếp lại để dọn bàn	Game	3/4
+	// Sắp sếp lại để dọn bàn
 	private int dem;
 	private int index;
 	public GameObject[] listNv;

@@ -4,7 +4,7 @@ using UnityEngine;
 /// Option pickers: each shows the chosen entry of its list and hides the rest.
 /// </summary>
 public class ManagerClickItem : MonoBehaviour {
-	// Click vào thêm	Game 	1/4
+	// Click vào thêm
 	public GameObject[] listNo;
 	public GameObject[] listDayBuoc;
 	public GameObject[] listNapTren;

@@ -5,7 +5,7 @@ using System.Collections;
 /// UI stage: shows one panel of listUI at a time and closes the bar into the next panel.
 /// </summary>
 public class ManagerUIClick_4 : MonoBehaviour {
-    // Sử dụng UI click vào sân chơi	Game 	4/4
+    // Sử dụng UI click vào sân chơi
     public GameObject[] listUI;
     public GameObject bar;
     public GameObject bar1;
