@@ -50,15 +50,15 @@ public class FunctionManager : MonoBehaviour
     public void VisibleTuongOt()
     {
        // The effect spawns at the world origin and is destroyed after 5 s.
-       var a = Instantiate(gameManager_5.effect, new Vector3(0, 0), Quaternion.identity) as GameObject;
-        Destroy(a, 5f);
+       GameObject effectClone = Instantiate(gameManager_5.effect, new Vector3(0, 0), Quaternion.identity) as GameObject;
+        Destroy(effectClone, 5f);
         gameManager_5.tuongOt.SetActive(false);
         banTayNext.SetActive(true);
     }
     public void VisibleBar()
     {
-        var a = Instantiate(gameManager_5.effect, new Vector3(0, 0), Quaternion.identity) as GameObject;
-        Destroy(a, 5f);
+        GameObject effectClone = Instantiate(gameManager_5.effect, new Vector3(0, 0), Quaternion.identity) as GameObject;
+        Destroy(effectClone, 5f);
         // Disabling the AudioSource also stops its playback.
         gameObject.GetComponent<AudioSource>().enabled = false;
         StartCoroutine(DelayTime());

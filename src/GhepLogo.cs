@@ -32,8 +32,8 @@ public class GhepLogo : MonoBehaviour
             transform.GetComponent<Dragable2>().check2 = false;
             transform.GetComponent<SpriteRenderer>().enabled = false;
             col.gameObject.transform.GetChild(0).gameObject.SetActive(false);
-            var a = Instantiate(effect, col.gameObject.transform.position, Quaternion.identity) as GameObject;
-            Destroy(a, 5f);
+            GameObject effectClone = Instantiate(effect, col.gameObject.transform.position, Quaternion.identity) as GameObject;
+            Destroy(effectClone, 5f);
             StartCoroutine(DelayTime());
         }
     }

@@ -26,9 +26,9 @@ public class The : MonoBehaviour
     {
         if (col.gameObject.tag == "The")
         {
-            var a = Instantiate(effect, col.gameObject.transform.position, Quaternion.identity) as GameObject;
+            GameObject effectClone = Instantiate(effect, col.gameObject.transform.position, Quaternion.identity) as GameObject;
             // Each effect clone is destroyed after 5 s, whatever happens to actionNext.
-            Destroy(a, 5f);
+            Destroy(effectClone, 5f);
             col.gameObject.GetComponent<SpriteRenderer>().enabled = true;
             transform.GetComponent<Dragable2>().check2 = false;
             col.gameObject.transform.GetChild(0).gameObject.SetActive(false);
