@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>J10–J12: basket and bag, feeding, tray and customers.</summary>
+/// <summary>Basket and bag, feeding, tray and customers.</summary>
 public class BasketTests
 {
     readonly GameObject fx, next, basket, bg, p1, p2;

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>J13–J14: cleaning stains and webs, the crank and the car ride.</summary>
+/// <summary>Cleaning stains and webs, the crank and the car ride.</summary>
 public class CleaningTests
 {
     readonly GameObject fx, done;

@@ -4,7 +4,7 @@ using static Play;
 using static UnityEngine.EngineHost;
 using static Xunit.Assert;
 
-/// <summary>J7: drag and return (Dragable, Dragable1, Dragable2, Dragable3).</summary>
+/// <summary>Drag and return (Dragable, Dragable1, Dragable2, Dragable3).</summary>
 public class DragTests
 {
     static readonly Vector3 Home = new Vector3(-2, 0);

@@ -5,7 +5,7 @@ using static Play;
 using static Xunit.Assert;
 using M = DrawnFinal.MODE;
 
-/// <summary>J21: drawing (R 4: the pointer at 0,0 paints pixel 18,18).</summary>
+/// <summary>Drawing (R 4: the pointer at 0,0 paints pixel 18,18).</summary>
 public class DrawingTests
 {
     static readonly Color Red = new Color(1, 0, 0), Blue = new Color(0, 0, 1), Blank = new Color(1, 1, 1, 0.002f);

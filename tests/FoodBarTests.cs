@@ -2,7 +2,7 @@ using UnityEngine;
 using Spine.Unity;
 using Xunit;
 
-/// <summary>J16: the food bar, FunctionManager's scene events and the coconut knife.</summary>
+/// <summary>The food bar, FunctionManager's scene events and the coconut knife.</summary>
 public class FoodBarTests
 {
     readonly AudioSource sound;

@@ -2,7 +2,7 @@ using UnityEngine;
 using Spine.Unity;
 using Xunit;
 
-/// <summary>J15: the talking intros, timed from their Start, and the popup's skip button.</summary>
+/// <summary>The talking intros, timed from their Start, and the popup's skip button.</summary>
 public class IntroTests
 {
     readonly AudioManager audio;

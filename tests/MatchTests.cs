@@ -3,7 +3,7 @@ using UnityEngine;
 using Spine.Unity;
 using Xunit;
 
-/// <summary>J9: pieces dropped on their tagged slots, and the counted steps they finish.</summary>
+/// <summary>Pieces dropped on their tagged slots, and the counted steps they finish.</summary>
 public class MatchTests
 {
     readonly GameObject fx;

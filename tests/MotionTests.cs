@@ -4,7 +4,7 @@ using static UnityEngine.EngineHost;
 using static Play;
 using static Xunit.Assert;
 
-/// <summary>J22: motion helpers.</summary>
+/// <summary>Motion helpers.</summary>
 public class MotionTests
 {
     public MotionTests() { Reset(); MainCamera(); Audio(); }

@@ -5,7 +5,7 @@ using static UnityEngine.EngineHost;
 using static Play;
 using static Xunit.Assert;
 
-/// <summary>J20: pickers.</summary>
+/// <summary>Pickers.</summary>
 public class PickerTests
 {
     public PickerTests() { Reset(); MainCamera(); Audio(); Step(); }

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>J1–J6: ads, sound, splash, level select, screen shape and the quadratic.</summary>
+/// <summary>Ads, sound, splash, level select, screen shape and the quadratic.</summary>
 public class StartTests
 {
     public StartTests() { EngineHost.Reset(); }

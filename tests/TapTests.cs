@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>J17–J18: taps that open things and the screwdriver.</summary>
+/// <summary>Taps that open things and the screwdriver.</summary>
 public class TapTests
 {
     readonly AudioManager audio;

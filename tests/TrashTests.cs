@@ -4,7 +4,7 @@ using static Play;
 using static UnityEngine.EngineHost;
 using static Xunit.Assert;
 
-/// <summary>J8: trash into bins (HoaQuaThoi, Rac_6, Rac7, ThungRac_7, TuiDo_10).</summary>
+/// <summary>Trash into bins (HoaQuaThoi, Rac_6, Rac7, ThungRac_7, TuiDo_10).</summary>
 public class TrashTests
 {
     readonly GameObject bin, effect;

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>J19: the prize wheel.</summary>
+/// <summary>The prize wheel.</summary>
 public class WheelTests
 {
     readonly GameObject wheel, hint, finish, pointer;
