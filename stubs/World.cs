@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine's player loop: the scene, the frame steps (life cycle, triggers,
 // mouse events, updates, coroutines, invokes, destroys, level loads) and EngineHost, the host's
-// side that tests and the example drive it with. Written from shared/STANDIN.md, not Unity's code.
+// side that tests and the example drive it with. Written from what the game's scripts call, not
+// Unity's code.
 using System;
 using System.Collections;
 using System.Collections.Generic;
